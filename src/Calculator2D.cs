@@ -242,57 +242,27 @@ public class Calculator2D
                     if (!calculateStack(0, ref numstack, ref opstack))
                         return false;
                     break;
-                // Before pushing, reduces any pending *, /, ^ or function down to the nearest '('
-                // or + -. A + or - already on top is left as it is.
+                // Before pushing, reduces everything pending down to the nearest '(', so a run of
+                // + and - groups from the left: 3-2-1 gives 0.
                 case '+':
-                    if (opstack.Count != 0)
-                    {
-                        var top = opstack.Peek();
-                        if (top != '+' && top != '-')
-                        {
-                            if (!calculateStack(1, ref numstack, ref opstack))
-                                return false;
-                        }
-                    }
+                    if (!calculateStack(3, ref numstack, ref opstack))
+                        return false;
                     opstack.Push('+');
                     break;
                 case '-':
-                    if (opstack.Count != 0)
-                    {
-                        var top = opstack.Peek();
-                        if (top != '+' && top != '-')
-                        {
-                            if (!calculateStack(1, ref numstack, ref opstack))
-                                return false;
-                        }
-                    }
+                    if (!calculateStack(3, ref numstack, ref opstack))
+                        return false;
                     opstack.Push('-');
                     break;
-                // * and / reduce only pending ^ and functions, stopping at any of + - * /.
+                // * and / reduce pending * / ^ and functions, stopping at + - or '(': 8/4/2 gives 1.
                 case '*':
-                    if (opstack.Count != 0)
-                    {
-                        var top = opstack.Peek();
-                        if (top != '+'&& top != '-'
-                       && top != '*' && top != '/')
-                        {
-                            if (!calculateStack(2, ref numstack, ref opstack))
-                                return false;
-                        }
-                    }
+                    if (!calculateStack(1, ref numstack, ref opstack))
+                        return false;
                     opstack.Push('*');
                     break;
                 case '/':
-                    if (opstack.Count != 0)
-                    {
-                        var top = opstack.Peek();
-                        if (top != '+' && top != '-'
-                      && top != '*' && top != '/')
-                        {
-                            if (!calculateStack(2, ref numstack, ref opstack))
-                                return false;
-                        }
-                    }
+                    if (!calculateStack(1, ref numstack, ref opstack))
+                        return false;
                     opstack.Push('/');
                     break;
                 case 's'://sin

@@ -234,49 +234,27 @@ public class Calculator3D {
                     if (!calculateStack(0, ref numstack, ref opstack))
                         return false;
                     break;
-                // Pending *, /, ^ and functions are reduced to the nearest '(' or + - before
-                // pushing; a + or - on top is left unreduced.
+                // Everything pending is reduced to the nearest '(' before pushing, so a run of + and
+                // - groups from the left.
                 case '+':
-                    if (opstack.Count != 0) {
-                        var top = opstack.Peek();
-                        if (top != '+' && top != '-') {
-                            if (!calculateStack(1, ref numstack, ref opstack))
-                                return false;
-                        }
-                    }
+                    if (!calculateStack(3, ref numstack, ref opstack))
+                        return false;
                     opstack.Push('+');
                     break;
                 case '-':
-                    if (opstack.Count != 0) {
-                        var top = opstack.Peek();
-                        if (top != '+' && top != '-') {
-                            if (!calculateStack(1, ref numstack, ref opstack))
-                                return false;
-                        }
-                    }
+                    if (!calculateStack(3, ref numstack, ref opstack))
+                        return false;
                     opstack.Push('-');
                     break;
-                // * and / reduce only pending ^ and functions.
+                // * and / reduce pending * / ^ and functions, down to the nearest + - or '('.
                 case '*':
-                    if (opstack.Count != 0) {
-                        var top = opstack.Peek();
-                        if (top != '+' && top != '-'
-                       && top != '*' && top != '/') {
-                            if (!calculateStack(2, ref numstack, ref opstack))
-                                return false;
-                        }
-                    }
+                    if (!calculateStack(1, ref numstack, ref opstack))
+                        return false;
                     opstack.Push('*');
                     break;
                 case '/':
-                    if (opstack.Count != 0) {
-                        var top = opstack.Peek();
-                        if (top != '+' && top != '-'
-                      && top != '*' && top != '/') {
-                            if (!calculateStack(2, ref numstack, ref opstack))
-                                return false;
-                        }
-                    }
+                    if (!calculateStack(1, ref numstack, ref opstack))
+                        return false;
                     opstack.Push('/');
                     break;
                 case 's'://sin
