@@ -87,7 +87,7 @@ public class CanvasManager3D : MonoBehaviour
                         }
                     }
                     // One half-confirmed constraint is solved directly. Several are retried
-                    // together for up to 10000 rounds, until every value is within 1e-6 of zero.
+                    // together for up to 10000 rounds, until every value is within 0.001 of zero.
                     if (halfcCstraint.Count == 1)
                     {
                         halfcCstraint.First().calculateConstraint(temp);
@@ -109,6 +109,7 @@ public class CanvasManager3D : MonoBehaviour
                                 {
                                     c.setState(State.confirm);
                                 }
+                                temp.setState(State.confirm);
                                 break;
                             }
                             count++;
@@ -141,13 +142,16 @@ public class CanvasManager3D : MonoBehaviour
             }
 
             // Handles unlinked groups. When the queue drains with points left, the first unhandled
-            // point seeds it and keeps its current coordinates.
+            // point seeds it: placed and confirmed like the start, so after the shift back it keeps
+            // its coordinates.
             if(queue.Count == 0 && handled.Count != points.Count)
             {
                 foreach(KeyValuePair<string, Point> p in points)
                 {
                     if(!handled.Contains(p.Value))
                     {
+                        p.Value.x += 1000;
+                        p.Value.setState(State.confirm);
                         queue.Enqueue(p.Value);
                         break;
 
@@ -304,14 +308,14 @@ public class CanvasManager3D : MonoBehaviour
     }
 
     /// <summary>
-    /// True when every constraint's value is within 1e-6 of zero; an empty list gives true.
+    /// True when every constraint's value is within 0.001 of zero; an empty list gives true.
     /// </summary>
     bool checkConstraints(List<Constraint> constraint)
     {
         bool flag = true;
         foreach(Constraint c in constraint)
         {
-            if(Mathf.Abs(c.getConstraintValue()) > 0.000001f)
+            if(Mathf.Abs(c.getConstraintValue()) > 0.001f)
             {
                 flag = false;
                 break;
