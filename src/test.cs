@@ -4,14 +4,15 @@ using UnityEngine;
 public class test : MonoBehaviour
 {
     public CanvasManager3D CM;
-    public List<Line> lines;
+    public List<Line> lines = new List<Line>();
     public float width = 1f;//线段粗细
 
     private Mesh mesh;//用网格来绘制
 
     void Start()
     {
-       
+        mesh = new Mesh();
+        GetComponent<MeshFilter>().mesh = mesh;
     }
 
     /// <summary>
