@@ -50,7 +50,6 @@ namespace UnityEngine
 
         public override bool Equals(object other) => other is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
         public override int GetHashCode() => HashCode.Combine(x, y, z);
-        public override string ToString() => "(" + x + ", " + y + ", " + z + ")";
     }
 
     public static class Mathf
@@ -72,7 +71,7 @@ namespace UnityEngine
     {
         static readonly System.Random source = new System.Random();
 
-        // Uniform between a and b, whichever is the larger.
+        // Uniform between a and b, given in either order.
         public static float Range(float a, float b) => a + (b - a) * (float)source.NextDouble();
     }
 
