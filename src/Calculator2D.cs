@@ -7,7 +7,7 @@ using UnityEngine.Assertions;
 
 /// <summary>
 /// Evaluates an infix formula in x with a number stack and an operator stack. Returns false on
-/// division by zero, an invalid log, or an unclosed '('.
+/// division by zero, an invalid log, an unclosed '(', or an operator short of numbers.
 /// </summary>
 public class Calculator2D
 {
@@ -39,7 +39,7 @@ public class Calculator2D
         }//found next non number index-1;
         index--;
         // A second dot, as in "1.2.3", makes float.Parse throw FormatException.
-        return float.Parse(num);
+        return float.Parse(num, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     /// <summary>
@@ -49,6 +49,9 @@ public class Calculator2D
     /// </summary>
     bool calculateStack(int prior,ref Stack<float> numstack, ref Stack<char> opstack) {
         while (opstack.Count > 0) {
+            // An operator short of numbers, as in "2+" or "sin()", fails.
+            if (numstack.Count < ("+-*/^l".IndexOf(opstack.Peek()) >= 0 ? 2 : 1))
+                return false;
             switch (opstack.Peek()) {
                 case '+':
                     if (prior == 1 || prior == 2) {
@@ -268,32 +271,39 @@ public class Calculator2D
                 case 's'://sin
                     // index += 3 plus the loop's index++ skips "in(", so the '(' pushed here
                     // stands in for the typed one. An 's' not followed by "in(" is ignored.
-                    if (s[index + 1] == 'i' && s[index + 2] == 'n' && s[index + 3] == '(') {
+                    if (index + 3 < length && s[index + 1] == 'i' && s[index + 2] == 'n' && s[index + 3] == '(') {
                         opstack.Push('s');
                         opstack.Push('(');
                         index += 3;
                     }
                     break;
                 case 'c'://cos
-                    if (s[index + 1] == 'o' && s[index + 2] == 's' && s[index + 3] == '(') {
+                    if (index + 3 < length && s[index + 1] == 'o' && s[index + 2] == 's' && s[index + 3] == '(') {
                         opstack.Push('c');
                         opstack.Push('(');
                         index += 3;
                     }
                     break;
                 case 't'://tan
-                    if (s[index + 1] == 'a' && s[index + 2] == 'n' && s[index + 3] == '(') {
+                    if (index + 3 < length && s[index + 1] == 'a' && s[index + 2] == 'n' && s[index + 3] == '(') {
                         opstack.Push('t');
                         opstack.Push('(');
                         index += 3;
                     }
                     break;
-                // '^' is pushed without reducing anything first.
+                // A function whose ')' has just closed is applied first, so sin(x)^2 squares sin(x).
+                // Nothing else is reduced, so 2^3^2 groups from the right.
                 case '^'://pow
+                    if (opstack.Count != 0 && "sctl".IndexOf(opstack.Peek()) >= 0) {
+                        Stack<char> function = new Stack<char>();
+                        function.Push(opstack.Pop());
+                        if (!calculateStack(3, ref numstack, ref function))
+                            return false;
+                    }
                     opstack.Push('^');
                     break;
                 case 'l'://log
-                    if (s[index + 1] == 'o' && s[index + 2] == 'g' && s[index + 3] == '(') {
+                    if (index + 3 < length && s[index + 1] == 'o' && s[index + 2] == 'g' && s[index + 3] == '(') {
                         opstack.Push('l');
                         opstack.Push('(');
                         index += 3;
@@ -314,9 +324,8 @@ public class Calculator2D
                 return false;
         }
 
-        // An empty formula leaves numstack empty, so Peek throws InvalidOperationException.
-        yOut = numstack.Peek();
-        return true;
+        // An empty formula leaves numstack empty, and TryPeek gives false and 0.
+        return numstack.TryPeek(out yOut);
     }
 
 }

@@ -38,16 +38,19 @@ public class Calculator3D {
         }//found next non number index-1;
         index--;
         // A second dot, as in "1.2.3", makes float.Parse throw FormatException.
-        return float.Parse(num);
+        return float.Parse(num, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     /// <summary>
     /// prior 0 pops through and removes the matching '(', and 1 stops before + or -. 2 stops before
-    /// + - * /, and 3 reduces everything down to a '('. Fails only on a zero divisor or an invalid
-    /// log.
+    /// + - * /, and 3 reduces everything down to a '('. Fails on a zero divisor, an invalid log or
+    /// an operator short of numbers.
     /// </summary>
     bool calculateStack(int prior, ref Stack<float> numstack, ref Stack<char> opstack) {
         while (opstack.Count > 0) {
+            // An operator short of numbers, as in "2+" or "sin()", fails.
+            if (numstack.Count < ("+-*/^l".IndexOf(opstack.Peek()) >= 0 ? 2 : 1))
+                return false;
             switch (opstack.Peek()) {
                 case '+':
                     if (prior == 1 || prior == 2) {
@@ -260,32 +263,39 @@ public class Calculator3D {
                 case 's'://sin
                     // Skipping "in(" via index += 3 and the loop's index++ lets the pushed '('
                     // pair with the typed ')'.
-                    if (s[index + 1] == 'i' && s[index + 2] == 'n' && s[index + 3] == '(') {
+                    if (index + 3 < length && s[index + 1] == 'i' && s[index + 2] == 'n' && s[index + 3] == '(') {
                         opstack.Push('s');
                         opstack.Push('(');
                         index += 3;
                     }
                     break;
                 case 'c'://cos
-                    if (s[index + 1] == 'o' && s[index + 2] == 's' && s[index + 3] == '(') {
+                    if (index + 3 < length && s[index + 1] == 'o' && s[index + 2] == 's' && s[index + 3] == '(') {
                         opstack.Push('c');
                         opstack.Push('(');
                         index += 3;
                     }
                     break;
                 case 't'://tan
-                    if (s[index + 1] == 'a' && s[index + 2] == 'n' && s[index + 3] == '(') {
+                    if (index + 3 < length && s[index + 1] == 'a' && s[index + 2] == 'n' && s[index + 3] == '(') {
                         opstack.Push('t');
                         opstack.Push('(');
                         index += 3;
                     }
                     break;
-                // Pushed without reducing anything first.
+                // A function whose ')' has just closed is applied first, so sin(x)^2 squares sin(x).
+                // Nothing else is reduced, so 2^3^2 groups from the right.
                 case '^'://pow
+                    if (opstack.Count != 0 && "sctl".IndexOf(opstack.Peek()) >= 0) {
+                        Stack<char> function = new Stack<char>();
+                        function.Push(opstack.Pop());
+                        if (!calculateStack(3, ref numstack, ref function))
+                            return false;
+                    }
                     opstack.Push('^');
                     break;
                 case 'l'://log
-                    if (s[index + 1] == 'o' && s[index + 2] == 'g' && s[index + 3] == '(') {
+                    if (index + 3 < length && s[index + 1] == 'o' && s[index + 2] == 'g' && s[index + 3] == '(') {
                         opstack.Push('l');
                         opstack.Push('(');
                         index += 3;
@@ -305,9 +315,8 @@ public class Calculator3D {
                 return false;
         }
 
-        // An empty formula leaves numstack empty, so Peek throws InvalidOperationException.
-        zOut = numstack.Peek();
-        return true;
+        // An empty formula leaves numstack empty, and TryPeek gives false and 0.
+        return numstack.TryPeek(out zOut);
     }
 
 }

@@ -73,6 +73,8 @@ public class CanvasManager3D : MonoBehaviour
                 int flag = temp.checkConstraint();
                 if (flag == 0)
                 {
+                    // Tied by no constraint: kept where it stands, plus the 1000 that the end takes off.
+                    temp.x += 1000;
                     temp.setState(State.confirm);
                     queue.Dequeue();
                     handled.Add(temp);
@@ -132,7 +134,16 @@ public class CanvasManager3D : MonoBehaviour
                 else if(flag == 2)
                 {
                     queue.Dequeue();
-                    queue.Enqueue(temp);
+                    // When no point left in the queue can be placed from a confirmed one, this one
+                    // is free: it is confirmed where it stands, plus the 1000 that the end takes off.
+                    if (queue.All(q => q.getState() != State.confirm && q.checkConstraint() == 2))
+                    {
+                        temp.x += 1000;
+                        temp.setState(State.confirm);
+                        handled.Add(temp);
+                    }
+                    else
+                        queue.Enqueue(temp);
                 }
                 else
                 {

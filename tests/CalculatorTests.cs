@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 public class CalculatorTests
@@ -21,6 +22,13 @@ public class CalculatorTests
         float z;
         Assert.True(new Calculator3D().calculate3D("y*y-2*y+1+x", 1, 3, out z));
         Assert.Equal(5f, z, 4);
+
+        Calculator3D c = new Calculator3D();
+        Assert.True(c.calculate3D("y*sin(x)^2", 2, 3, out z));
+        Assert.Equal(2.4805f, z, 3);
+        Assert.False(c.calculate3D("y+co", 0, 0, out z));
+        Assert.False(c.calculate3D("x*", 0, 0, out z));
+        Assert.False(c.calculate3D("", 0, 0, out z));
     }
 
     [Fact]
@@ -34,11 +42,33 @@ public class CalculatorTests
         Assert.Equal(18f, Eval("2*3^2", 0), 4);
         Assert.Equal(2.8186f, Eval("2*sin(x)+1", 2), 3);
         Assert.Equal(3f, Eval("log(2,8)", 0), 4);
+        Assert.Equal(0.8268f, Eval("sin(x)^2", 2), 3);
 
         float y;
         Calculator2D c = new Calculator2D();
         Assert.False(c.calculate2D("1/0", 0, out y));
         Assert.False(c.calculate2D("(1+2", 0, out y));
         Assert.False(c.calculate2D("log(1,5)", 0, out y));
+        Assert.False(c.calculate2D("1+si", 0, out y));
+        Assert.False(c.calculate2D("2*x-", 0, out y));
+        Assert.False(c.calculate2D("", 0, out y));
+    }
+
+    [Fact]
+    public void ReadsADecimalDotWhateverTheCulture()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            float z;
+            Assert.Equal(3f, Eval("1.5*x", 2), 4);
+            Assert.True(new Calculator3D().calculate3D("x*y+0.5", 2, 3, out z));
+            Assert.Equal(6.5f, z, 4);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 }

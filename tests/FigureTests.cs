@@ -101,6 +101,18 @@ public class FigureTests
         equal.createConstraint(equal.GetLine("AB"), equal.GetLine("BC"), ConstraintType.LineEqual);
         Solve(equal);
         AssertLength(equal, "BC", 3);
+
+        // Points tied by lines with no length keep where they stood, and a length between them holds.
+        CanvasManager3D free = Canvas(4);
+        free.setPoint("B", 1, 2, 3);
+        free.setPoint("D", 0, 5, 0);
+        free.createLine("A", "B");
+        free.createLine("B", "C", 3);
+        free.createLine("C", "D");
+        Solve(free);
+        Assert.True(free.GetPoints()[1] == new Vector3(1, 2, 3));
+        Assert.True(free.GetPoints()[3] == new Vector3(0, 5, 0));
+        AssertLength(free, "BC", 3);
     }
 
     [Fact]
