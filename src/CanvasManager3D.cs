@@ -80,34 +80,34 @@ public class CanvasManager3D : MonoBehaviour
                     handled.Add(temp);
                 }else if(flag == 1)
                 {
-                    List<Constraint> halfcCstraint = new List<Constraint>();
+                    List<Constraint> halfConstraints = new List<Constraint>();
                     foreach (Constraint c in temp.constraints)
                     {
                         if (c.getState() == State.halfconfirm)
                         {
-                            halfcCstraint.Add(c);
+                            halfConstraints.Add(c);
                         }
                     }
                     // One half-confirmed constraint is solved directly. Several are retried
                     // together for up to 10000 rounds, until every value is within 0.001 of zero.
-                    if (halfcCstraint.Count == 1)
+                    if (halfConstraints.Count == 1)
                     {
-                        halfcCstraint.First().calculateConstraint(temp);
+                        halfConstraints.First().calculateConstraint(temp);
                     }
                     else
                     {
                         int count = 0;
-                        bool flag2 = false;
+                        bool solved = false;
                         while(count < 10000)
                         {
-                            foreach(Constraint c in halfcCstraint)
+                            foreach(Constraint c in halfConstraints)
                             {
                                 c.tryCalculateConstraint(temp);
                             }
-                            if(checkConstraints(halfcCstraint))
+                            if(checkConstraints(halfConstraints))
                             {
-                                flag2 = true;
-                                foreach (Constraint c in halfcCstraint)
+                                solved = true;
+                                foreach (Constraint c in halfConstraints)
                                 {
                                     c.setState(State.confirm);
                                 }
@@ -118,9 +118,9 @@ public class CanvasManager3D : MonoBehaviour
                         }
                         // If the rounds run out, the constraints stay half-confirmed and the point
                         // is tried again on a later pass.
-                        if(!flag2)
+                        if(!solved)
                         {
-                            foreach (Constraint c in halfcCstraint)
+                            foreach (Constraint c in halfConstraints)
                             {
                                 c.setState(State.halfconfirm);
                             }
