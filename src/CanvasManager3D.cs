@@ -220,8 +220,7 @@ public class CanvasManager3D : MonoBehaviour
     {
         if (points.ContainsKey(name))
         {
-            Point temp = points[name];
-            return temp;
+            return points[name];
         }
         else return null;
     }

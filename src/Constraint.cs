@@ -84,7 +84,6 @@ public class Constraint {
             case ConstraintType.LineLength:
                 {
                     var line = (Line)Object1;
-                    var length = (float)Object2;
                     return line.getGradient();
                 }
             case ConstraintType.LineEqual:
@@ -121,7 +120,6 @@ public class Constraint {
             case ConstraintType.LineLength:
                 {
                     var line = (Line)Object1;
-                    var length = (float)Object2;
                     setState(line.lineState);
                     break;
                 }
@@ -196,11 +194,8 @@ public class Constraint {
     public void tryCalculateConstraint(Point target) {
         switch (constraintType) {
             case ConstraintType.LineLength: {
-                    var line = (Line)Object1;
-                    var length = (float)Object2;
                     var g = getGradient();
-                    float value = 0f;
-                    value=getConstraintValue();
+                    float value = getConstraintValue();
                     // Point's + operator mutates target in place, so the caller's point moves even
                     // though target is a parameter.
                     target += g.calculateGradient(value);           
@@ -208,11 +203,8 @@ public class Constraint {
                 }
             case ConstraintType.LineEqual:
                 {
-                    var line1 = (Line)Object1;
-                    var line2 = (Line)Object2;
                     var g = getGradient();
-                    float value = 0;
-                    value = getConstraintValue();
+                    float value = getConstraintValue();
                     target += g.calculateGradient(value);
                     break;
                 }
