@@ -27,7 +27,7 @@ class Program
         Console.WriteLine("== Line drawer ==");
         GameObject drawer = new GameObject();
         MeshFilter filter = drawer.AddComponent<MeshFilter>();
-        test t = drawer.AddComponent<test>();
+        LineDrawer t = drawer.AddComponent<LineDrawer>();
         t.CM = cm;
         Camera.main = new GameObject().AddComponent<Camera>();
         drawer.SendMessage("Start");

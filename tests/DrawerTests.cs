@@ -17,7 +17,7 @@ public class DrawerTests
 
         GameObject drawer = new GameObject();
         MeshFilter filter = drawer.AddComponent<MeshFilter>();
-        test t = drawer.AddComponent<test>();
+        LineDrawer t = drawer.AddComponent<LineDrawer>();
         t.CM = cm;
         Camera.main = new GameObject().AddComponent<Camera>();
         Camera.main.transform.up = new Vector3(0, 0, 1);

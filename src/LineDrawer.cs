@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class test : MonoBehaviour
+public class LineDrawer : MonoBehaviour
 {
     public CanvasManager3D CM;
     public List<Line> lines = new List<Line>();
